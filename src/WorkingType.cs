@@ -1,0 +1,5 @@
+public enum WorkingType
+{
+    Ride,
+    Remote
+}

@@ -1,0 +1,5 @@
+public enum stairType
+{
+    GOINGUP,
+    GOINGDOWN
+}
