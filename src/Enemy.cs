@@ -182,8 +182,8 @@ public class Enemy : MonoBehaviour
                 targetPoint.GetComponent<SmartDevices>().HasUsed = false;
                 anim.SetBool("Used", targetPoint.GetComponent<SmartDevices>().HasUsed);
                 attackList.Remove(targetPoint.transform);
-                // Takes the next entry, so attackList must not be empty at this point.
-                targetPoint = attackList[0];
+                // Takes the next entry if there is one; with none, AttackState returns to patrol.
+                if (attackList.Count > 0) targetPoint = attackList[0];
             }
         }
     }
