@@ -30,5 +30,23 @@ public static class Program
         level.GuardAnimator.Play("guan ji", 1, 0.95f);
         CatLevel.Wait(0.04f);
         Console.WriteLine($"fan linked: {level.Fan.IsConnected}; guard speed {level.Guard.speed}, list [{string.Join(", ", level.Guard.attackList.ConvertAll(t => t.name))}]");
+
+        var sword = new SwordScene();
+        CatLevel.Wait(0.5f);
+        Input.Hold(KeyCode.D);
+        CatLevel.Wait(0.2f);
+        Console.WriteLine($"swordsman walks: velocity {sword.Body.velocity}, on the ground {sword.Movement.isGround}");
+        Input.Hold(KeyCode.D, false);
+        SwordScene.Tap(KeyCode.Space);
+        Console.WriteLine($"jump: velocity {sword.Body.velocity}");
+        sword.Animator.Play("Idle");
+        SwordScene.Tap(KeyCode.J);
+        Console.WriteLine($"light attack: combo step {sword.Animator.GetInteger("attack")}");
+        Input.mousePosition = sword.Wall.transform.position;
+        Input.Hold(KeyCode.Mouse0);
+        CatLevel.Wait(0.2f);
+        Console.WriteLine($"hook to the wall: line to {sword.Swordsman.GetComponent<LineRenderer>().GetPosition(1)}");
+        CatLevel.Wait(0.2f);
+        Console.WriteLine($"arrived: dash velocity {sword.Body.velocity}");
     }
 }
