@@ -11,6 +11,7 @@ public class Drone : SmartDevices
     private Animator anim;
     public bool BeenHit;
     public float Range;
+    private Sequence patrol;
 
     private void Awake()
     {
@@ -19,7 +20,7 @@ public class Drone : SmartDevices
 
     private void LateUpdate()
     {
-        if (IsConnected) DronePatrol();
+        if (IsConnected && patrol == null) DronePatrol();
     }
 
     private void OnTriggerEnter(Collider other)
@@ -29,8 +30,8 @@ public class Drone : SmartDevices
 
     private void DronePatrol()
     {
-        // Runs every frame while connected, so a new sequence is built each frame.
-        DOTween.Sequence()
+        // Built once, on the first frame connected, and then flies to its end.
+        patrol = DOTween.Sequence()
             .Append(gameObject.transform.DOMoveY(50, 3))
             .Join(gameObject.transform.DORotate(new Vector3(0, 90, 0), 3))
             .Append(gameObject.transform.DOMoveX(-120, 5))

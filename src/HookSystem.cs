@@ -62,7 +62,7 @@ public class HookSystem : MonoBehaviour
                     hasWall = true;
                     Debug.DrawLine(transform.position, hitinfo.point, Color.green, 1000f);
                     linerenderer.colorGradient = greenColor;
-                    // The id "hook" lets LateUpdate pause this tween on release.
+                    // The id "hook" lets LateUpdate kill this tween on release.
                     HookPoint.DOLocalMove(new Vector3(hitinfo.point.x, hitinfo.point.y, 0), 0.3f).SetId("hook").OnComplete(() =>
                     {
                         // Dashes only if the hook ended within 0.01 of the hit point. It uses the
@@ -89,7 +89,7 @@ public class HookSystem : MonoBehaviour
         // On release, stops the tween and collapses both line ends onto the player.
         if (Input.GetMouseButtonUp(0))
         {
-            DOTween.Pause("hook");
+            DOTween.Kill("hook");
             HookPoint.transform.position = gameObject.transform.position; 
             linerenderer.SetPosition(0, transform.position);
             linerenderer.SetPosition(1, transform.position);

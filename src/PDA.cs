@@ -101,9 +101,12 @@ public class PDA : MonoBehaviour
         Debug.Log("建立连接");
     }
 
+    /// <summary>
+    /// The refund fills Available no further than MaxCost.
+    /// </summary>
     public void ReleaseConnection(int cost)
     {
-        Available += cost;
+        Available = Mathf.Min(Available + cost, MaxCost);
         DisConnectSound.Play();
         Debug.Log("断开连接");
     }

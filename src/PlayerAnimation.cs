@@ -151,12 +151,12 @@ public class PlayerAnimation : MonoBehaviour
         if (rb.velocity.x > 0)
         {
             // 如果角色向右移动，则面向右方向
-            transform.localScale = new Vector3(1, 1, 0);
+            transform.localScale = new Vector3(1, 1, 1);
         }
         else if (rb.velocity.x < 0)
         {
             // 如果角色向左移动，则面向左方向
-            transform.localScale = new Vector3(-1, 1, 0);
+            transform.localScale = new Vector3(-1, 1, 1);
         }
     }
 

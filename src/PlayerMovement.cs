@@ -100,6 +100,19 @@ public class PlayerMovement : MonoBehaviour
 
 
         }
+        // Releases are read every frame here; a frame without a physics step would miss them in
+        // Movement.
+        if (Input.GetKeyUp(KeyCode.A))
+        {
+            releaseATime = Time.time; // 记录第2次松开A键的时间
+            sr.color = originColor;
+        }
+
+        if (Input.GetKeyUp(KeyCode.D))
+        {
+            releaseDTime = Time.time; // 记录第2次松开D键的时间
+            sr.color = originColor;
+        }
 
 
         // Combo checks read layer 1, while the Idle checks read layer 0.
@@ -153,18 +166,6 @@ public class PlayerMovement : MonoBehaviour
         if (attack)
         {
             return;
-        }
-
-        if (Input.GetKeyUp(KeyCode.A))
-        {
-            releaseATime = Time.time; // 记录第2次松开A键的时间
-            sr.color = originColor;
-        }
-
-        if (Input.GetKeyUp(KeyCode.D))
-        {
-            releaseDTime = Time.time; // 记录第2次松开D键的时间
-            sr.color = originColor;
         }
 
         // Pressing within pressInterval of the last release runs. Example: release at 2.0 and

@@ -93,8 +93,8 @@ public class SmartDevices : MonoBehaviour
 
     private void OnMouseDown()
     {
-        // Cost is checked now but paid only after the two-second delay.
-        if (!IsConnected && FindObjectOfType<PDA>().GetAvailable() >= cost && isInRange)
+        // Cost is checked now but paid only after the two-second delay; a click during it is ignored.
+        if (!IsConnected && !isClicked && FindObjectOfType<PDA>().GetAvailable() >= cost && isInRange)
         {
             Sound.Play();
             // The progress bar is the first child of the cat's fourth child, so that child order

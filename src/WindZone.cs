@@ -18,9 +18,8 @@ public class WindZone : MonoBehaviour
 
     private void OnTriggerExit(Collider other)
     {
-        // With ||, any CheckArea leaving restores speed 10, whether or not the device is
-        // connected.
-        if (other.CompareTag("CheckArea") || !gameObject.transform.parent.GetComponent<SmartDevices>().IsConnected)
+        // Any CheckArea leaving restores speed 10, whether or not the device is connected.
+        if (other.CompareTag("CheckArea"))
         {
             other.transform.parent.GetChild(0).GetComponent<Animator>().SetBool("In the storm", false);
             other.transform.parent.GetComponent<Enemy>().speed = 10;

@@ -10,7 +10,7 @@ namespace DG.Tweening
     public class Tween
     {
         internal float at, duration, elapsed;
-        internal bool started, completed, paused;
+        internal bool started, completed;
         internal object id;
         internal Action begin, onComplete;
         internal Action<float> apply;
@@ -70,7 +70,7 @@ namespace DG.Tweening
         private void Update()
         {
             foreach (var t in tweens.ToArray())
-                if (!t.paused) t.Goto(t.elapsed += Time.deltaTime);
+                t.Goto(t.elapsed += Time.deltaTime);
             tweens.RemoveAll(t => t.completed);
         }
     }
@@ -89,13 +89,7 @@ namespace DG.Tweening
 
         public static Sequence Sequence() => Play(new Sequence());
 
-        public static int Pause(object id)
-        {
-            var n = 0;
-            foreach (var t in Driver.tweens)
-                if (Equals(t.id, id) && !t.paused) { t.paused = true; n++; }
-            return n;
-        }
+        public static int Kill(object id) => Driver.tweens.RemoveAll(t => Equals(t.id, id));
     }
 
     public static class ShortcutExtensions

@@ -82,6 +82,13 @@ public class CatLevelTests
         }
         CatLevel.Wait(0.02f);
         Assert.Equal("5/5", level.Pda.CostText.text);
+
+        // A gear taken while a device is linked: the refund fills the PDA no further than MaxCost.
+        level.Link(level.Fan);
+        for (var i = 0; i < 2; i++)
+            level.Touch(level.Pda, UnityEngine.Object.Instantiate(level.Gear, default, default).GetComponent<Collider>());
+        level.Fan.gameObject.SendMessage("OnMouseDown");
+        Assert.Equal(5, level.Pda.GetAvailable());
     }
 
     [Fact]
@@ -119,9 +126,13 @@ public class CatLevelTests
         Assert.True(level.ProgressBar.activeSelf);
         Assert.InRange(bar.value, 0.45f, 0.55f);
         Assert.False(level.Fan.IsConnected);
+        // A second click during the wait starts no second link.
+        level.Fan.gameObject.SendMessage("OnMouseDown");
         CatLevel.Wait(1.1f);
         Assert.True(level.Fan.IsConnected && level.Pda.ConnectSound.isPlaying);
         Assert.False(level.ProgressBar.activeSelf);
+        Assert.Equal(1, level.Pda.GetAvailable());
+        CatLevel.Wait(1f);
         Assert.Equal(1, level.Pda.GetAvailable());
         var line = level.Fan.GetComponent<LineRenderer>();
         Assert.Equal(Color.red, line.material.color);
@@ -221,13 +232,15 @@ public class CatLevelTests
         level.Link(level.Drone);
         CatLevel.Wait(0.5f);
         Assert.Equal(0, level.Drone.transform.position.y);
-        CatLevel.Wait(3f);
-        Assert.InRange(level.Drone.transform.position.y, 10, 50);
-        Assert.InRange(level.Drone.transform.rotation.eulerAngles.y, 10, 90);
+        CatLevel.Wait(2f);
+        Assert.InRange(level.Drone.transform.position.y, 10, 40);
         Assert.Equal(-12, level.Drone.transform.position.x);
-        CatLevel.Wait(40f);
-        Assert.InRange(level.Drone.transform.position.y, 49.9f, 50);
-        Assert.InRange(level.Drone.transform.position.x, -120, -119);
+        // One flight: up and turned 4 s after the link, away at x -120 after 9 s.
+        CatLevel.Wait(2f);
+        Assert.Equal(50, level.Drone.transform.position.y, 3);
+        Assert.Equal(90, level.Drone.transform.rotation.eulerAngles.y, 1);
+        CatLevel.Wait(5f);
+        Assert.Equal(-120, level.Drone.transform.position.x, 3);
     }
 
     [Fact]

@@ -42,6 +42,20 @@ public class SwordSceneTests
         scene.Swordsman.transform.position = new Vector3(0, 5, 0);
         SwordScene.Tap(KeyCode.Space);
         Assert.False(scene.Movement.isGround);
+
+        // Releases on frames without a physics step still count.
+        CatLevel.Wait(0.4f);
+        Input.Hold(KeyCode.D);
+        Host.Step();
+        Input.Hold(KeyCode.D, false);
+        Host.Step(0.01f);
+        Host.Step(0.01f);
+        Input.Hold(KeyCode.D);
+        Host.Step();
+        Assert.Equal(Color.red, sprite.color);
+        Input.Hold(KeyCode.D, false);
+        Host.Step(0.01f);
+        Assert.Equal(Color.white, sprite.color);
     }
 
     [Fact]
