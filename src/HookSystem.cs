@@ -45,7 +45,7 @@ public class HookSystem : MonoBehaviour
         // The mouse position in world space, with z forced to 0 for the 2D raycast.
         targetPos = new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x, Camera.main.ScreenToWorldPoint(Input.mousePosition).y, 0);
 
-        Vector2 direction = (Vector2)(targetPos - transform.position);
+        Vector2 direction = targetPos - transform.position;
         direction = direction.normalized;
 
         // Cast every frame, but only used on a left click or F.
