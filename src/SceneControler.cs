@@ -25,7 +25,7 @@ public class SceneControler : MonoBehaviour
     IEnumerator StartLoadScene()
     {
 
-        AsyncOperation async = SceneManager.LoadSceneAsync(strNextSceneName);
+        SceneManager.LoadSceneAsync(strNextSceneName);
 
 
 
